@@ -3,7 +3,8 @@
  * with an empty list; StartProgramm adds the names it found with SetListenAuswahl, shows the form
  * modally and, on OK, reads listenauswahl. The run button fills listenauswahl from the ticked
  * items before its OK result closes the dialog, while Beenden closes with Cancel and sets
- * wantToEnd. Result files are looked up under Results in the program's startup folder.
+ * wantToEnd. Result files are looked up under Results in the current folder, where the run writes
+ * them.
  */
 using System;
 using System.Drawing;
@@ -246,9 +247,9 @@ namespace dbeinspiel
 		}
 
 		/// <summary>
-		/// Each ticked name maps to a result file by replacing every lst in it with TXT, so stp.lst
-		/// becomes Results\stp.TXT; existing files open in Excel and missing ones are collected and
-		/// reported together.
+		/// Each ticked name maps to its result file as in the run, by replacing .lst with .TXT, so
+		/// stp.lst becomes Results\stp.TXT; existing files open in Excel and missing ones are
+		/// collected and reported together.
 		/// </summary>
 		private void buttonOpenInExcel_Click(object sender, System.EventArgs e)
 		{
@@ -256,8 +257,8 @@ namespace dbeinspiel
 			int lengthBefore = nResultFileNotEvolved.Length;
 			foreach(object x in checkedListBox1.CheckedItems)
 			{
-				string myarguments = "\"" + Application.StartupPath+ @"\Results\" + x.ToString().Replace("lst", "TXT") + "\"";
-				if (System.IO.File.Exists(Application.StartupPath+ @"\Results\" + x.ToString().Replace("lst", "TXT")))
+				string myarguments = "\"" + System.IO.Directory.GetCurrentDirectory()+ @"\Results\" + x.ToString().Replace(".lst", ".TXT") + "\"";
+				if (System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+ @"\Results\" + x.ToString().Replace(".lst", ".TXT")))
 				{
 					try
 					{
@@ -270,7 +271,7 @@ namespace dbeinspiel
 				}
 				else
 				{
-					nResultFileNotEvolved = nResultFileNotEvolved + x.ToString().Replace("lst", "TXT") + "\n";
+					nResultFileNotEvolved = nResultFileNotEvolved + x.ToString().Replace(".lst", ".TXT") + "\n";
 				}
 			}
 			// The message is shown only if at least one name was added after its fixed header.
@@ -290,9 +291,9 @@ namespace dbeinspiel
 		/// </summary>
 		private void button5_Click(object sender, System.EventArgs e)
 		{
-			if (System.IO.File.Exists(Application.StartupPath+ @"\Results\Gesamtergebnis.txt"))
+			if (System.IO.File.Exists(System.IO.Directory.GetCurrentDirectory()+ @"\Results\Gesamtergebnis.txt"))
 			{
-				System.Diagnostics.Process.Start("excel", "\"" + Application.StartupPath+ @"\Results\Gesamtergebnis.txt" + "\"");
+				System.Diagnostics.Process.Start("excel", "\"" + System.IO.Directory.GetCurrentDirectory()+ @"\Results\Gesamtergebnis.txt" + "\"");
 			}
 			else
 			{

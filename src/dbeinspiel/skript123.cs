@@ -351,9 +351,9 @@ namespace dbeinspiel
 							mssqlbat.StartInfo.FileName = mssqlbatPfad;
 							mssqlbat.StartInfo.Arguments = "-q" + lst + " " + dbuser + 
 								" -d" + datenPfad + 
-								" -rResults\\" + rbatchresult + 
-								" -lLogs\\" + rbatchresult.Replace(".TXT",".LOG") +
-								" -cCommandlogs\\" + rbatchresult.Replace(".TXT",".LOG") +
+								" -rResults" + Path.DirectorySeparatorChar + rbatchresult + 
+								" -lLogs" + Path.DirectorySeparatorChar + rbatchresult.Replace(".TXT",".LOG") +
+								" -cCommandlogs" + Path.DirectorySeparatorChar + rbatchresult.Replace(".TXT",".LOG") +
 								" -b" + db + " -rcap" + rbatchresult.Replace(".TXT","") + " -rfld -o";
 
 							// Passed-on parameters follow the built ones, in the order they were
@@ -382,7 +382,7 @@ namespace dbeinspiel
 								{
 									string dp = "";
 									if (noiniPfad)
-										dp = datenPfad.ToString() + '\\';
+										dp = datenPfad.ToString() + Path.DirectorySeparatorChar;
 									if (System.IO.File.Exists(dp + "mssql.ini"))
 										mssqlbat.StartInfo.Arguments = mssqlbat.StartInfo.Arguments + " -i" + dp + "mssql.ini";
 									else
@@ -530,6 +530,7 @@ namespace dbeinspiel
 					{
 						string message = "Es wurde keine Liste als Parameter mitgegeben und es konnte\n";
 						message += "konnte auch keine Liste im aktuellen Verzeichnis gefunden werden.";
+						if (!la.wantToEnd) MessageBox.Show(message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 				}
 				catch (Exception e)
