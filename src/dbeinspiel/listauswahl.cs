@@ -27,7 +27,8 @@ namespace dbeinspiel
 		private System.Windows.Forms.Button button4;
 		private System.Windows.Forms.Button buttonOpenInExcel;
 		/// <summary>
-		/// Set by Beenden and by StartProgramm when no data path is found.
+		/// Set by Beenden and by StartProgramm when no data path is found; StartProgramm then
+		/// shows no message that no list was found.
 		/// </summary>
 		public bool wantToEnd;
 		/// <summary>

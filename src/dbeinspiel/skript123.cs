@@ -530,6 +530,7 @@ namespace dbeinspiel
 					{
 						string message = "Es wurde keine Liste als Parameter mitgegeben und es konnte\n";
 						message += "konnte auch keine Liste im aktuellen Verzeichnis gefunden werden.";
+						// After Beenden or a missing data path (wantToEnd) the user has had the answer.
 						if (!la.wantToEnd) MessageBox.Show(message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 				}
