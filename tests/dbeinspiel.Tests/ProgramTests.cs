@@ -111,11 +111,6 @@ namespace dbeinspiel.Tests
 			};
 		}
 
-		static CheckedListBox Lists(Form form)
-		{
-			return (CheckedListBox)form.Controls["checkedListBox1"];
-		}
-
 		/// <summary>
 		/// Calls Main with args. Each step runs on the open dialog, after the step before it has
 		/// returned; a dialog that no step is left for is closed and recorded as unexpected.
@@ -241,7 +236,7 @@ namespace dbeinspiel.Tests
 			List("c", "select 3;");
 			Run(new string[0], form =>
 			{
-				CheckedListBox lists = Lists(form);
+				CheckedListBox lists = (CheckedListBox)form.Controls["checkedListBox1"];
 				Click("button3")(form);
 				Assert.Equal(3, lists.CheckedItems.Count);
 				Click("button4")(form);
@@ -271,10 +266,7 @@ namespace dbeinspiel.Tests
 			List("b", "select 2;");
 			Directory.CreateDirectory(Path.Combine(folder, "Results"));
 			Write("Results/lstdaten.TXT", "1");
-			Run(new string[0], form =>
-			{
-				Click("button3", "buttonOpenInExcel")(form);
-			}, Click("button2"));
+			Run(new string[0], Click("button3", "buttonOpenInExcel"), Click("button2"));
 			Assert.Equal(new[] { "excel " + folder + "\\Results\\lstdaten.TXT" }, Calls(1));
 			Assert.Equal(new[] { ": Folgende Ergebnisdateien konnten nicht angezeigt werden, weil bisher noch keine zugehörigen Prüfoperationen gelaufen sind: \n\nb.TXT\n" }, messages);
 		}
