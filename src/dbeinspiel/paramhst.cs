@@ -1,7 +1,7 @@
 /*
  * Collects a script folder, a target database and optional parameters, with the input controls
  * internal so the caller can read them after the dialog closes. OK starts disabled and is enabled
- * only while the folder box holds text, checked when that box loses focus and after a folder is
+ * only while the folder box holds text, checked whenever that text changes and after a folder is
  * picked. OK and Cancel carry dialog results, so closing needs no further handlers.
  */
 using System;
@@ -75,7 +75,7 @@ namespace dbeinspiel
 			this.eflstpfad.Name = "eflstpfad";
 			this.eflstpfad.Size = new System.Drawing.Size(288, 20);
 			this.eflstpfad.TabIndex = 0;
-			this.eflstpfad.Leave += new System.EventHandler(this.enable_disable);
+			this.eflstpfad.TextChanged += new System.EventHandler(this.enable_disable);
 			// 
 			// pblstpfadauswahl
 			// 
@@ -188,7 +188,7 @@ namespace dbeinspiel
 			if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 			{
 				this.eflstpfad.Text = this.folderBrowserDialog1.SelectedPath;
-				// Setting Text in code raises no Leave, so this call is what enables OK after
+				// Setting Text already raises TextChanged; this call checks once more after
 				// browsing.
 				enable_disable(null, null);
 			}

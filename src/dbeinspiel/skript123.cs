@@ -273,7 +273,7 @@ namespace dbeinspiel
 					}
 
 					// An empty path is reported by throwing into the local catch, which sets
-					// fehler, and fehler skips the directory scan below.
+					// fehler, and fehler skips the directory scan and the run below.
 					if (datenPfad == null || datenPfad == string.Empty)
 					{
 						la.wantToEnd = true;
@@ -318,8 +318,9 @@ namespace dbeinspiel
 						}
 					}
 
-					// The block below runs when there is a list or any dll or exe in a prg
-					// subfolder; without prg, *.123 files in the current directory count instead.
+					// Unless fehler is set, the block below runs when there is a list or any dll or
+					// exe in a prg subfolder; without prg, *.123 files in the current directory
+					// count instead.
 					DirectoryInfo dbanz = new DirectoryInfo(System.IO.Directory.GetCurrentDirectory());
 					FileInfo [] dbdll = dbanz.GetFiles("*.123");
 					FileInfo [] dbexe = dbanz.GetFiles("*.123");
@@ -329,7 +330,7 @@ namespace dbeinspiel
 						dbexe = dbanz.GetFiles(@"prg\*.exe");
 					}
 
-					if (listcollection.Count > 0 || dbdll.Length > 0 || dbexe.Length > 0)
+					if (!fehler && (listcollection.Count > 0 || dbdll.Length > 0 || dbexe.Length > 0))
 					{						
 						// File.Delete does not throw when a file is absent, so a first run also
 						// passes here.
@@ -426,6 +427,9 @@ namespace dbeinspiel
 							a.Text = "SQL-Skripte werden eingespielt...";
 							a.Refresh();
 							mssqlbat.Start();
+							// Standard error is read alongside, so the tool never blocks on a full
+							// error pipe while standard output is read below.
+							System.Threading.Tasks.Task<string> fehlerausgabe = mssqlbat.StandardError.ReadToEndAsync();
 							// ReadLine blocks until it gets a line or the end of the stream, so
 							// the inner loop drains standard output until the tool closes it;
 							// WaitForExit(100) then polls until the process ends.
@@ -458,7 +462,7 @@ namespace dbeinspiel
 									line = mssqlbat.StandardOutput.ReadLine();
 								}
 								a.Refresh();
-								System.IO.StreamReader sr = mssqlbat.StandardError;
+								System.IO.StringReader sr = new System.IO.StringReader(fehlerausgabe.Result);
 								string readStr = sr.ReadLine();
 								fehler = true;
 								a.Show();
@@ -581,14 +585,14 @@ namespace dbeinspiel
 				// Datei lesen 
 				System.IO.StreamReader sr = new System.IO.StreamReader(pfadSQL); 
 				string sqlText = sr.ReadToEnd(); 
+				// StreamReader schließen 
+				sr.Close(); 
 				//   Zwischen den /*#= und =#*/ steht die Beschreibung
 				int start = sqlText.IndexOf("/*#=");
 				int end = sqlText.IndexOf("=#*/");
-				DescCaption = sqlText.Substring(start,end);
+				DescCaption = sqlText.Substring(start,end-start);
 				DescCaption = DescCaption.Replace("/*","");
 				DescCaption = DescCaption.Replace("*/","");
-				// StreamReader schließen 
-				sr.Close(); 
 			}
 			catch(Exception ex)
 			{

@@ -204,6 +204,15 @@ namespace dbeinspiel.Tests
 			Assert.True(Exists("Logs/a.LOG") && Exists("Commandlogs/b.LOG"));
 			Assert.Equal(new List<string> { "a.sql eingespielt", "b.sql eingespielt" }, windowLines);
 			Assert.True(File.Exists(Path.Combine(data, "emadb.db")));
+			// A tool that first writes more to standard error than a pipe holds still runs to its end.
+			File.Delete(Path.Combine(data, "emadb.db"));
+			string tool = Directory.CreateDirectory(Path.Combine(data, "mssqlbat")).FullName;
+			File.WriteAllText(Path.Combine(tool, "mssqlbat.exe"), "#!/bin/sh\ntimeout 10 seq 100000 >&2 && exec " + Stubs + "/mssqlbat/mssqlbat.exe \"$@\"\n");
+			Process.Start("chmod", "+x " + tool + "/mssqlbat.exe").WaitForExit();
+			Registry.LocalMachine.CreateSubKey(Components + "B0001315\\Versions\\1.0\\ProtectedDirectories").SetValue("FixedProgDir", data);
+			Run(new[] { "alllst" });
+			Assert.Empty(messages);
+			Assert.Equal("a\nx\ty\n1\teins\n2\tzwei\nb\nanzahl\n2\n", Read("Results/Gesamtergebnis.txt"));
 		}
 
 		[Fact]
@@ -319,7 +328,6 @@ namespace dbeinspiel.Tests
 				Button ok = (Button)form.Controls["pbok"];
 				Assert.False(ok.Enabled);
 				form.Controls["eflstpfad"].Text = folder;
-				typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.Controls["eflstpfad"], new object[] { EventArgs.Empty });
 				Assert.True(ok.Enabled);
 				form.Controls["DatabaseBox"].Text = "andere";
 				form.Controls["efoptpar"].Text = "silent -d" + data;
@@ -402,10 +410,11 @@ namespace dbeinspiel.Tests
 			List("a", "select 1;");
 			List("b", "select 2;");
 			Run(new[] { "alllst", "db:anders" });
+			Run(new[] { "a.lst", "db:anders" });
 			Registry.LocalMachine.CreateSubKey(Components + "K0000128").DeleteValue("Data");
 			Run(new[] { "alllst" });
 			string warning = "Fehler: Der Datenpfad konnte nicht gefunden werden";
-			Assert.Equal(new[] { warning, MainError, warning, MainError }, messages);
+			Assert.Equal(new[] { warning, MainError, warning, MainError, warning, MainError }, messages);
 			Assert.False(Directory.Exists(Path.Combine(folder, "Results")));
 		}
 
