@@ -1,8 +1,8 @@
 /*
  * Collects a script folder, a target database and optional parameters, with the input controls
  * internal so the caller can read them after the dialog closes. OK starts disabled and is enabled
- * only while the folder box holds text, checked whenever that text changes and after a folder is
- * picked. OK and Cancel carry dialog results, so closing needs no further handlers.
+ * only while the folder box holds text, checked whenever that text changes, also when a folder
+ * is picked. OK and Cancel carry dialog results, so closing needs no further handlers.
  */
 using System;
 using System.ComponentModel;
@@ -188,9 +188,6 @@ namespace dbeinspiel
 			if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 			{
 				this.eflstpfad.Text = this.folderBrowserDialog1.SelectedPath;
-				// Setting Text already raises TextChanged; this call checks once more after
-				// browsing.
-				enable_disable(null, null);
 			}
 			
 		}
