@@ -61,10 +61,13 @@ namespace dbeinspiel.Tests
 			return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dbeinspiel" + Guid.NewGuid().ToString("N"))).FullName;
 		}
 
-		static void Tool(string component)
+		/// <summary>
+		/// Points component at the tool folder mssqlbat in folder, by default the stand-in's.
+		/// </summary>
+		static void Tool(string component, string folder = null)
 		{
 			RegistryKey key = Registry.LocalMachine.CreateSubKey(Components + component + "\\Versions\\1.0\\ProtectedDirectories");
-			key.SetValue("FixedProgDir", Stubs);
+			key.SetValue("FixedProgDir", folder ?? Stubs);
 			key.SetValue("ProgDir", "mssqlbat");
 		}
 
@@ -209,7 +212,7 @@ namespace dbeinspiel.Tests
 			string tool = Directory.CreateDirectory(Path.Combine(data, "mssqlbat")).FullName;
 			File.WriteAllText(Path.Combine(tool, "mssqlbat.exe"), "#!/bin/sh\ntimeout 10 seq 100000 >&2 && exec " + Stubs + "/mssqlbat/mssqlbat.exe \"$@\"\n");
 			Process.Start("chmod", "+x " + tool + "/mssqlbat.exe").WaitForExit();
-			Registry.LocalMachine.CreateSubKey(Components + "B0001315\\Versions\\1.0\\ProtectedDirectories").SetValue("FixedProgDir", data);
+			Tool("B0001315", data);
 			Run(new[] { "alllst" });
 			Assert.Empty(messages);
 			Assert.Equal("a\nx\ty\n1\teins\n2\tzwei\nb\nanzahl\n2\n", Read("Results/Gesamtergebnis.txt"));
