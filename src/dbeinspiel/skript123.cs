@@ -244,19 +244,19 @@ namespace dbeinspiel
 				{
 					// Zum Ermitteln des Pfads zu MSSQLBAT.EXE Versuch aus der Registry über DBMSTools4
 					// anschliessend Versuch über eine alte dbmstools3-Datenbank
-					RegistryKey IK11T = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\CynoTro\\Components\\B0001315\\Versions\\1.0\\ProtectedDirectories");
-					mssqlbatPfad = IK11T.GetValue("FixedProgDir") + "\\" + IK11T.GetValue("ProgDir") + "\\mssqlbat.exe";
+					RegistryKey dbmstools4Key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\CynoTro\\Components\\B0001315\\Versions\\1.0\\ProtectedDirectories");
+					mssqlbatPfad = dbmstools4Key.GetValue("FixedProgDir") + "\\" + dbmstools4Key.GetValue("ProgDir") + "\\mssqlbat.exe";
 					Console.WriteLine(mssqlbatPfad);
-					IK11T.Close();
+					dbmstools4Key.Close();
 				}
 				catch
 				{
 					try
 					{
-						RegistryKey IK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\CynoTro\\Components\\IT000030\\Versions\\1.0\\ProtectedDirectories");
-						mssqlbatPfad = IK.GetValue("FixedProgDir") + "\\" + IK.GetValue("ProgDir") + "\\mssqlbat.exe";
+						RegistryKey dbmstools3Key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\CynoTro\\Components\\IT000030\\Versions\\1.0\\ProtectedDirectories");
+						mssqlbatPfad = dbmstools3Key.GetValue("FixedProgDir") + "\\" + dbmstools3Key.GetValue("ProgDir") + "\\mssqlbat.exe";
 						Console.WriteLine(mssqlbatPfad);
-						IK.Close();
+						dbmstools3Key.Close();
 					}
 					catch
 					{
