@@ -115,20 +115,17 @@ namespace dbeinspiel
 			// The dialog is created up front so StartProgramm can fill it, show it and set its
 			// wantToEnd flag when no data path is found.
 			listauswahl zeigeListen = new listauswahl(new System.Collections.ArrayList());
+			// StartProgramm returns true only when the data path is missing or the tool exits
+			// with a non-zero code; registry failures and other exceptions are reported inside
+			// it and do not lead to this message.
+			bool fehlerAufgetreten = StartProgramm(ref args, zeigeListen);
+			if (fehlerAufgetreten)
 			{
-				bool fehlerAufgetreten = false;
-				// StartProgramm returns true only when the data path is missing or the tool exits
-				// with a non-zero code; registry failures and other exceptions are reported inside
-				// it and do not lead to this message.
-				fehlerAufgetreten = StartProgramm(ref args, zeigeListen);
-				if (fehlerAufgetreten)
-				{
-					MessageBox.Show("Beim Einspielen der SQL-Skripte ist ein Fehler aufgetreten!\n" +
-						"Bitte kontaktieren Sie die Support-Hotline im Anschluß an die Installation.",
-						"Fehler beim Einspielen der SQL-Skripte",
-						MessageBoxButtons.OK,
-						MessageBoxIcon.Error);
-				}
+				MessageBox.Show("Beim Einspielen der SQL-Skripte ist ein Fehler aufgetreten!\n" +
+					"Bitte kontaktieren Sie die Support-Hotline im Anschluß an die Installation.",
+					"Fehler beim Einspielen der SQL-Skripte",
+					MessageBoxButtons.OK,
+					MessageBoxIcon.Error);
 			}
 		}
 		/// <summary>
@@ -171,10 +168,7 @@ namespace dbeinspiel
 						{
 							db = dialog.DatabaseBox.Text;
 							System.Environment.CurrentDirectory = dialog.eflstpfad.Text;
-							string[] newargs = dialog.efoptpar.Text.Split(' ');
-							args = new string[newargs.Length];
-							for(int k=0; k < newargs.Length; k++)
-								args[k] = newargs[k];
+							args = dialog.efoptpar.Text.Split(' ');
 						}
 						else
 							return fehler;
@@ -206,9 +200,7 @@ namespace dbeinspiel
 						}
 						if (args[i].StartsWith("-d"))
 						{
-							string argument = args[i];
-							datenPfad = argument.Substring(2,argument.Length-2);
-
+							datenPfad = args[i].Substring(2);
 						}
 						// Any argument that contains a hyphen is passed on unchanged, except -q,
 						// -u, -d and -b, which are built below; -t stops the automatic type.ini
@@ -300,7 +292,7 @@ namespace dbeinspiel
 						Array.Sort(listFiles, new FileInfoComparer());
 						foreach(FileInfo f in listFiles)
 						{
-							listcollection.Add(f.Name.ToString());
+							listcollection.Add(f.Name);
 						}
 						listcollection.Sort();
 						// With two or more lists and neither alllst nor silent, the dialog
@@ -383,7 +375,7 @@ namespace dbeinspiel
 								{
 									string dp = "";
 									if (noiniPfad)
-										dp = datenPfad.ToString() + Path.DirectorySeparatorChar;
+										dp = datenPfad + Path.DirectorySeparatorChar;
 									if (System.IO.File.Exists(dp + "mssql.ini"))
 										mssqlbat.StartInfo.Arguments = mssqlbat.StartInfo.Arguments + " -i" + dp + "mssql.ini";
 									else
@@ -514,10 +506,9 @@ namespace dbeinspiel
 							}
 							try
 							{
-								System.IO.StreamWriter sr = null;
 								// The combined file is overwritten on every run, using the same
 								// default encoding the parts were read with.
-								sr = new System.IO.StreamWriter(@"Results\Gesamtergebnis.txt", false, System.Text.Encoding.Default);
+								System.IO.StreamWriter sr = new System.IO.StreamWriter(@"Results\Gesamtergebnis.txt", false, System.Text.Encoding.Default);
 								sr.Write(overallResult);
 								sr.Close();
 							}
@@ -542,8 +533,7 @@ namespace dbeinspiel
 				{
 					// Exceptions from the scan, the process start or result reading are shown here
 					// but leave fehler unchanged, so Main shows no second error.
-					string errortext = e.Message;
-					MessageBox.Show(errortext,
+					MessageBox.Show(e.Message,
 						"Fehler",
 						MessageBoxButtons.OK,
 						MessageBoxIcon.Asterisk);
