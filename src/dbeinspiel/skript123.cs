@@ -401,12 +401,12 @@ namespace dbeinspiel
 							// separating space.
 							if (info)
 							{
-								CommandInfoForm i = new CommandInfoForm();
-								i.mssqlbataufruf.Text = mssqlbat.StartInfo.FileName + " " + mssqlbat.StartInfo.Arguments;
-								i.ShowDialog();
-								int endindex = i.mssqlbataufruf.Text.IndexOf(".exe")+4;
-								mssqlbat.StartInfo.FileName = i.mssqlbataufruf.Text.Substring(0, endindex);
-								mssqlbat.StartInfo.Arguments = i.mssqlbataufruf.Text.Substring(endindex+1);
+								CommandInfoForm infoForm = new CommandInfoForm();
+								infoForm.mssqlbataufruf.Text = mssqlbat.StartInfo.FileName + " " + mssqlbat.StartInfo.Arguments;
+								infoForm.ShowDialog();
+								int endindex = infoForm.mssqlbataufruf.Text.IndexOf(".exe")+4;
+								mssqlbat.StartInfo.FileName = infoForm.mssqlbataufruf.Text.Substring(0, endindex);
+								mssqlbat.StartInfo.Arguments = infoForm.mssqlbataufruf.Text.Substring(endindex+1);
 							}
 							// The window is shown without ShowDialog, so only the Refresh calls
 							// repaint it while this thread waits on the process.
@@ -493,11 +493,11 @@ namespace dbeinspiel
 							// single files are ignored.
 							if (System.IO.File.Exists("einmal.txt"))
 							{
-								foreach(string i in listcollection)
+								foreach(string lst in listcollection)
 								{
 									try
 									{
-										System.IO.File.Delete(i);
+										System.IO.File.Delete(lst);
 									}
 									catch
 									{
